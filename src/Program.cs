@@ -219,7 +219,6 @@ namespace dradaTec
                         Console.ResetColor();
                         Console.ForegroundColor=ConsoleColor.Blue;
                         Console.WriteLine("There are no saved webhooks.");
-                        AdjustConsoleWidth(-DefaultWidthChange);
 
                     }
                     Console.WriteLine("\nPress any key to return to the menu...");
