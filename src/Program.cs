@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.Json;
 using System.IO;
 using System.Threading.Tasks;
 
@@ -189,7 +190,7 @@ namespace dradaTec
                             var message = Console.ReadLine();
 
                             // Create the JSON payload
-                            string json = "{\"content\":\"" + message + "\"}";
+                            string json = "{\"content\":" + JsonSerializer.Serialize(message) + "}";
 
                             // Send POST request to the Discord webhook URL using a single HttpClient instance
                             using (HttpClient client = new HttpClient())
@@ -316,7 +317,7 @@ namespace dradaTec
 
             // Create the JSON payload
 
-            string json = "{\"content\":\"" + message + "\"}";
+            string json = "{\"content\":" + JsonSerializer.Serialize(message) + "}";
 
             // Send POST request to the Discord webhook URL using a single HttpClient instance
             try
@@ -506,28 +507,28 @@ namespace dradaTec
             int color = int.Parse(colorHex.TrimStart('#'), System.Globalization.NumberStyles.HexNumber);
 
             // Literal braces are doubled as {{ }} because this is an interpolated verbatim string.
-            // Quotes are doubled as "" for the same reason. The user's text is inserted between
-            // the quotes exactly as typed.
+            // Quotes are doubled as "" for the same reason. The user's text is inserted as JSON
+            // strings, so quotes and backslashes in it are escaped.
             string jsonPayload = $@"
                 {{
                     ""content"": """",
                     ""embeds"": [
                         {{
-                            ""title"": ""{title}"",
-                            ""description"": ""{description}"",
+                            ""title"": {JsonSerializer.Serialize(title)},
+                            ""description"": {JsonSerializer.Serialize(description)},
                             ""color"": {color},
                             ""image"": {{
-                                ""url"": ""{imageUrl}""
+                                ""url"": {JsonSerializer.Serialize(imageUrl)}
                             }},
                             ""fields"": [
                                 {{
-                                    ""name"": ""{campo1}"",
-                                    ""value"": ""{campo1content}"",
+                                    ""name"": {JsonSerializer.Serialize(campo1)},
+                                    ""value"": {JsonSerializer.Serialize(campo1content)},
                                     ""inline"": true
                                 }},
                                 {{
-                                    ""name"": ""{campo2}"",
-                                    ""value"": ""{campo2content}"",
+                                    ""name"": {JsonSerializer.Serialize(campo2)},
+                                    ""value"": {JsonSerializer.Serialize(campo2content)},
                                     ""inline"": true
                                 }}
                             ]

@@ -25,10 +25,10 @@ namespace dradaTec.Tests
             using var endpoint = new Endpoint();
             string url = endpoint.Url + "api/webhooks/1/token";
 
-            var (_, output) = run.Type($"1{url}\nhello there\nymain\n5");
+            var (_, output) = run.Type($"1{url}\nsay \"hello\" \\o/\nymain\n5");
 
             Assert.Contains("Message sent succesfuly", output);
-            Assert.Equal("hello there", JsonDocument.Parse(Assert.Single(endpoint.Posts).Body).RootElement.GetProperty("content").GetString());
+            Assert.Equal("say \"hello\" \\o/", JsonDocument.Parse(Assert.Single(endpoint.Posts).Body).RootElement.GetProperty("content").GetString());
             Assert.Equal(new[] { $"main|{url}" }, File.ReadAllLines(run.SaveFile));
         }
 
@@ -49,18 +49,18 @@ namespace dradaTec.Tests
         public void SendEmbedPostsEveryFieldAndReportsTheStatus()
         {
             using var endpoint = new Endpoint();
-            string fields = "Title\nDescription\nFirst\nOne\nSecond\nTwo\nhttp://127.0.0.1/image.png\n#fc0303\n";
+            string fields = "The \"Title\"\nDescription\nFirst\nC:\\One\nSecond\nTwo\nhttp://127.0.0.1/image.png\n#fc0303\n";
 
             var (_, output) = run.Type($"2{endpoint.Url}api/webhooks/1/token\n{fields}2{endpoint.Url}nothing\n{fields}5");
 
             Assert.Contains("Embed enviado correctamente.", output);
             Assert.Contains("Error al enviar el embed: NotFound", output);
             var embed = JsonDocument.Parse(endpoint.Posts.First().Body).RootElement.GetProperty("embeds")[0];
-            Assert.Equal("Title", embed.GetProperty("title").GetString());
+            Assert.Equal("The \"Title\"", embed.GetProperty("title").GetString());
             Assert.Equal("Description", embed.GetProperty("description").GetString());
             Assert.Equal(16515843, embed.GetProperty("color").GetInt32());
             Assert.Equal("http://127.0.0.1/image.png", embed.GetProperty("image").GetProperty("url").GetString());
-            Assert.Equal(new[] { "First: One", "Second: Two" },
+            Assert.Equal(new[] { "First: C:\\One", "Second: Two" },
                 embed.GetProperty("fields").EnumerateArray().Select(f => $"{f.GetProperty("name")}: {f.GetProperty("value")}"));
         }
 
@@ -85,12 +85,12 @@ namespace dradaTec.Tests
             using var endpoint = new Endpoint();
             File.WriteAllLines(run.SaveFile, new[] { $"one|{endpoint.Url}api/webhooks/1/a", $"two|{endpoint.Url}api/webhooks/2/b" });
 
-            var (_, output) = run.Type("42\nhi two\nx5");
+            var (_, output) = run.Type("42\nhi \"two\"\nx5");
 
             Assert.Contains("Message sent succesfuly.", output);
             var post = Assert.Single(endpoint.Posts);
             Assert.Equal("/api/webhooks/2/b", post.Path);
-            Assert.Equal("hi two", JsonDocument.Parse(post.Body).RootElement.GetProperty("content").GetString());
+            Assert.Equal("hi \"two\"", JsonDocument.Parse(post.Body).RootElement.GetProperty("content").GetString());
         }
 
         [Fact]
