@@ -148,6 +148,8 @@ namespace dradaTec
                         break;
                     case '2':
                         await SendEmbed();
+                    Console.WriteLine("\nPress any key to return to the menu...");
+                    Console.ReadKey();
                         break;
                     case '3':
                         Console.Clear();
@@ -193,13 +195,25 @@ namespace dradaTec
                             string json = "{\"content\":" + JsonSerializer.Serialize(message) + "}";
 
                             // Send POST request to the Discord webhook URL using a single HttpClient instance
-                            using (HttpClient client = new HttpClient())
+                            try
                             {
-                                HttpContent content = new StringContent(json, Encoding.UTF8, "application/json");
-                                HttpResponseMessage response = await client.PostAsync(selectedWebhook, content);
-                            }
+                                using (HttpClient client = new HttpClient())
+                                {
+                                    HttpContent content = new StringContent(json, Encoding.UTF8, "application/json");
+                                    HttpResponseMessage response = await client.PostAsync(selectedWebhook, content);
+                                    response.EnsureSuccessStatusCode();
+                                }
 
-                            Console.WriteLine("Message sent succesfuly.");
+                                Console.WriteLine("Message sent succesfuly.");
+                            }
+                            catch (Exception)
+                            {
+                                Console.ForegroundColor = ConsoleColor.Red;
+                                Console.Write("[!] ");
+                                Console.ResetColor();
+                                Console.ForegroundColor = ConsoleColor.Blue;
+                                Console.WriteLine("Please, make sure the link is correct or the webhook is set up on discord.");
+                            }
                             AdjustConsoleWidth(-DefaultWidthChange);
                         }
                         else
@@ -297,7 +311,7 @@ namespace dradaTec
         #region Webhook
         /// <summary>
         /// Posts a single "content" message. A link is offered for saving only after a post
-        /// completes without an exception.
+        /// completes without an exception and with a success status.
         /// </summary>
         public static async Task webhookMessage()
         {
@@ -326,6 +340,7 @@ namespace dradaTec
                 {
                     HttpContent content = new StringContent(json, Encoding.UTF8, "application/json");
                     HttpResponseMessage response = await client.PostAsync(webhookLink, content);
+                    response.EnsureSuccessStatusCode();
                 }
             }
             catch (Exception) {
@@ -503,8 +518,12 @@ namespace dradaTec
 
             // TrimStart removes every leading '#'. "#fc0303" becomes "fc0303", which parses to
             // 16515843, the decimal integer placed in "color". HexNumber accepts no "0x" prefix,
-            // and text that is not hex throws here before anything is sent.
-            int color = int.Parse(colorHex.TrimStart('#'), System.Globalization.NumberStyles.HexNumber);
+            // and text that is not hex is refused here before anything is sent.
+            if (!int.TryParse(colorHex.TrimStart('#'), System.Globalization.NumberStyles.HexNumber, null, out int color))
+            {
+                Console.WriteLine("Error al enviar el embed: color no válido.");
+                return;
+            }
 
             // Literal braces are doubled as {{ }} because this is an interpolated verbatim string.
             // Quotes are doubled as "" for the same reason. The user's text is inserted as JSON
@@ -536,21 +555,28 @@ namespace dradaTec
                     ]
                 }}";
 
-            using (HttpClient httpClient = new HttpClient())
+            try
             {
-                var content = new StringContent(jsonPayload, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = await httpClient.PostAsync(webhookUrl, content);
+                using (HttpClient httpClient = new HttpClient())
+                {
+                    var content = new StringContent(jsonPayload, Encoding.UTF8, "application/json");
+                    HttpResponseMessage response = await httpClient.PostAsync(webhookUrl, content);
 
-                // Only this path looks at the HTTP status. The plain message paths stop at
-                // PostAsync.
-                if (response.IsSuccessStatusCode)
-                {
-                    Console.WriteLine("Embed enviado correctamente.");
+                    // This path reports the HTTP status. The plain message paths take an error
+                    // status as a failed post.
+                    if (response.IsSuccessStatusCode)
+                    {
+                        Console.WriteLine("Embed enviado correctamente.");
+                    }
+                    else
+                    {
+                        Console.WriteLine($"Error al enviar el embed: {response.StatusCode}");
+                    }
                 }
-                else
-                {
-                    Console.WriteLine($"Error al enviar el embed: {response.StatusCode}");
-                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine($"Error al enviar el embed: {ex.Message}");
             }
         }
         #endregion

@@ -33,15 +33,15 @@ namespace dradaTec.Tests
         }
 
         [Fact]
-        public void SendMessageToAClosedPortAsksToCheckTheLinkAndSavesNothing()
+        public void SendMessageToAClosedPortOrAMissingWebhookAsksToCheckTheLinkAndSavesNothing()
         {
-            using var endpoint = new Endpoint();
-            string closed = endpoint.Url;
-            endpoint.Dispose();
+            string closed = Endpoint.ClosedUrl();
+            using var missing = new Endpoint();
 
-            var (_, output) = run.Type($"1{closed}api/webhooks/1/token\nhello\nx5");
+            var (_, output) = run.Type($"1{closed}api/webhooks/1/token\nhello\nx1{missing.Url}nothing\nhello\nx5");
 
-            Assert.Contains("Please, make sure the link is correct or the webhook is set up on discord.", output);
+            Assert.Equal(2, output.Split("Please, make sure the link is correct or the webhook is set up on discord.").Length - 1);
+            Assert.DoesNotContain("Message sent succesfuly", output);
             Assert.False(File.Exists(run.SaveFile));
         }
 
@@ -51,9 +51,9 @@ namespace dradaTec.Tests
             using var endpoint = new Endpoint();
             string fields = "The \"Title\"\nDescription\nFirst\nC:\\One\nSecond\nTwo\nhttp://127.0.0.1/image.png\n#fc0303\n";
 
-            var (_, output) = run.Type($"2{endpoint.Url}api/webhooks/1/token\n{fields}2{endpoint.Url}nothing\n{fields}5");
+            var (_, output) = run.Type($"2{endpoint.Url}api/webhooks/1/token\n{fields}x2{endpoint.Url}nothing\n{fields}x5");
 
-            Assert.Contains("Embed enviado correctamente.", output);
+            Assert.Contains("Embed enviado correctamente.\r\n\r\nPress any key to return to the menu...", output);
             Assert.Contains("Error al enviar el embed: NotFound", output);
             var embed = JsonDocument.Parse(endpoint.Posts.First().Body).RootElement.GetProperty("embeds")[0];
             Assert.Equal("The \"Title\"", embed.GetProperty("title").GetString());
@@ -62,6 +62,20 @@ namespace dradaTec.Tests
             Assert.Equal("http://127.0.0.1/image.png", embed.GetProperty("image").GetProperty("url").GetString());
             Assert.Equal(new[] { "First: C:\\One", "Second: Two" },
                 embed.GetProperty("fields").EnumerateArray().Select(f => $"{f.GetProperty("name")}: {f.GetProperty("value")}"));
+        }
+
+        [Fact]
+        public void SendEmbedWithABadColourOrADeadLinkReportsItAndGoesOn()
+        {
+            string closed = Endpoint.ClosedUrl();
+            using var live = new Endpoint();
+
+            var (exitCode, output) = run.Type($"2{live.Url}api/webhooks/1/token\nT\nD\n\n\n\n\n\nzz\nx2{closed}api/webhooks/1/token\nT\nD\n\n\n\n\n\n#fc0303\nx5");
+
+            Assert.Equal(0, exitCode);
+            Assert.Contains("Error al enviar el embed: color no válido.", output);
+            Assert.Equal(2, output.Split("Error al enviar el embed: ").Length - 1);
+            Assert.Empty(live.Posts);
         }
 
         [Fact]
@@ -105,6 +119,20 @@ namespace dradaTec.Tests
 
             Assert.Equal(2, output.Split("Wrong option, please, try again.").Length - 1);
             Assert.Empty(endpoint.Posts);
+        }
+
+        [Fact]
+        public void SendWithASavedWebhookThatFailsAsksToCheckTheLinkAndGoesOn()
+        {
+            string closed = Endpoint.ClosedUrl();
+            using var missing = new Endpoint();
+            File.WriteAllLines(run.SaveFile, new[] { $"gone|{missing.Url}nothing", $"dead|{closed}api/webhooks/1/a" });
+
+            var (exitCode, output) = run.Type("41\nhi\nx42\nhi\nx5");
+
+            Assert.Equal(0, exitCode);
+            Assert.Equal(2, output.Split("Please, make sure the link is correct or the webhook is set up on discord.").Length - 1);
+            Assert.DoesNotContain("Message sent succesfuly.", output);
         }
     }
 }

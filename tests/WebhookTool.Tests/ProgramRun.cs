@@ -84,5 +84,12 @@ namespace dradaTec.Tests
         }
 
         public void Dispose() => listener.Close();
+
+        /// <summary>The address of an endpoint that has been closed: nothing listens there.</summary>
+        public static string ClosedUrl()
+        {
+            using var endpoint = new Endpoint();
+            return endpoint.Url;
+        }
     }
 }
